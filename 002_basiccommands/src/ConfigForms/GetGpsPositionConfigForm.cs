@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.IO.Ports;
 using GpsReceiver;
 using basiccommands.Settings;
-using SmsRemoteAdminEngine.Engine;
+using static SmsRemoteAdminEngine.Engine;
 
 namespace basiccommands.ConfigForms
 {
