@@ -25,5 +25,13 @@ namespace SmsRemoteAdminEngine
         public static readonly SmsCatcher SmsCatcher = new SmsCatcher();
 
         #endregion
+
+        /// <summary>
+        /// An explicit static constructor makes the components be created at the first use of the
+        /// engine, on that thread, and not earlier.
+        /// </summary>
+        static Engine()
+        {
+        }
     }
 }

@@ -21,125 +21,149 @@ namespace SmsRemoteAdmin.Tests
         [Fact]
         public void Start_LogsTheBootEntriesAndTheLoadedCommands()
         {
-            int before = Engine.LogsProvider.Entries.Length;
-            new MainForm();
+            TestPhone.Ui(delegate
+            {
+                int before = Engine.LogsProvider.Entries.Length;
+                new MainForm();
 
-            LogEntry[] entries = Engine.LogsProvider.Entries.Skip(before).ToArray();
-            Assert.Equal(new[] { "Boot log", "Loading core classes", "Loading plugins" }, entries.Select(e => e.Header));
-            Assert.Contains("[In/Info] SmsCatcher.cs ...OK", entries[1].Content.ToString());
-            string plugins = entries[2].Content.ToString();
-            Assert.Contains("Command loaded: GetPhoneState", plugins);
-            Assert.Contains("Command loaded: GetPowerState", plugins);
-            Assert.Contains("Command loaded: GetGpsPosition", plugins);
-            Assert.Contains("Application initialized", plugins);
+                LogEntry[] entries = Engine.LogsProvider.Entries.Skip(before).ToArray();
+                Assert.Equal(new[] { "Boot log", "Loading core classes", "Loading plugins" }, entries.Select(e => e.Header));
+                Assert.Contains("[In/Info] SmsCatcher.cs ...OK", entries[1].Content.ToString());
+                string plugins = entries[2].Content.ToString();
+                Assert.Contains("Command loaded: GetPhoneState", plugins);
+                Assert.Contains("Command loaded: GetPowerState", plugins);
+                Assert.Contains("Command loaded: GetGpsPosition", plugins);
+                Assert.Contains("Application initialized", plugins);
+            });
         }
 
         [Fact]
         public void TrayClick_ShowsTheWindow_AndHide_HidesIt()
         {
-            MainForm form = TestPhone.MainForm;
-            form.Show();
+            TestPhone.Ui(delegate
+            {
+                MainForm form = TestPhone.MainForm;
+                form.Show();
 
-            TestPhone.Click(form, "miHide_Click");
-            Assert.False(form.Visible);
+                TestPhone.Click(form, "miHide_Click");
+                Assert.False(form.Visible);
 
-            TestPhone.Click(form, "_notifyIcon_Click");
-            Assert.True(form.Visible);
+                TestPhone.Click(form, "_notifyIcon_Click");
+                Assert.True(form.Visible);
+            });
         }
 
         [Fact]
         public void SelectingAnEntry_ShowsItsHeaderDateTimeAndLines()
         {
-            MainForm form = TestPhone.MainForm;
-            ListLogs list = TestPhone.Field<ListLogs>(form, "llLogs");
-            Engine.LogsProvider.LogAction("Selected entry");
-            Engine.LogsProvider.LogAction("first line", LogKind.Info, LogDirection.In);
-            Engine.LogsProvider.LogAction("second line", LogKind.Error, LogDirection.Out);
+            TestPhone.Ui(delegate
+            {
+                MainForm form = TestPhone.MainForm;
+                ListLogs list = TestPhone.Field<ListLogs>(form, "llLogs");
+                Engine.LogsProvider.LogAction("Selected entry");
+                Engine.LogsProvider.LogAction("first line", LogKind.Info, LogDirection.In);
+                Engine.LogsProvider.LogAction("second line", LogKind.Error, LogDirection.Out);
 
-            list.SelectedIndex = list.Items.Count - 1;
+                list.SelectedIndex = list.Items.Count - 1;
 
-            LogEntry entry = list.SelectedItem;
-            Assert.Equal("Selected entry" + Environment.NewLine
-                + "Date/Time : " + entry.DateStamp + " " + entry.TimeStamp + Environment.NewLine
-                + "------------------" + Environment.NewLine
-                + "[In/Info] first line" + Environment.NewLine
-                + "[Out/Error] second line" + Environment.NewLine,
-                TestPhone.Field<myTextBox>(form, "tbLogDetail").Text);
+                LogEntry entry = list.SelectedItem;
+                Assert.Equal("Selected entry" + Environment.NewLine
+                    + "Date/Time : " + entry.DateStamp + " " + entry.TimeStamp + Environment.NewLine
+                    + "------------------" + Environment.NewLine
+                    + "[In/Info] first line" + Environment.NewLine
+                    + "[Out/Error] second line" + Environment.NewLine,
+                    TestPhone.Field<myTextBox>(form, "tbLogDetail").Text);
+            });
         }
 
         [Fact]
         public void LogAction_AddsLinesToTheNewestEntry_AndOpensOneAfterClear()
         {
-            Engine.LogsProvider.LogAction("Older");
-            Engine.LogsProvider.LogAction("Newer");
-            Engine.LogsProvider.LogAction("line", LogKind.Warning, LogDirection.In);
+            TestPhone.Ui(delegate
+            {
+                Engine.LogsProvider.LogAction("Older");
+                Engine.LogsProvider.LogAction("Newer");
+                Engine.LogsProvider.LogAction("line", LogKind.Warning, LogDirection.In);
 
-            LogEntry[] entries = Engine.LogsProvider.Entries;
-            Assert.Empty(entries[entries.Length - 2].Content);
-            Assert.Equal("line", entries[entries.Length - 1].Content.Single().Text);
+                LogEntry[] entries = Engine.LogsProvider.Entries;
+                Assert.Empty(entries[entries.Length - 2].Content);
+                Assert.Equal("line", entries[entries.Length - 1].Content.Single().Text);
 
-            Engine.LogsProvider.Clear();
-            Engine.LogsProvider.LogAction("alone", LogKind.Info, LogDirection.Out);
-            Assert.Equal("alone", Engine.LogsProvider.Entries.Single().Content.Single().Text);
+                Engine.LogsProvider.Clear();
+                Engine.LogsProvider.LogAction("alone", LogKind.Info, LogDirection.Out);
+                Assert.Equal("alone", Engine.LogsProvider.Entries.Single().Content.Single().Text);
+            });
         }
 
         [Fact]
         public void Export_WritesEveryEntryWithItsLines_HtmlEscaped()
         {
-            Engine.LogsProvider.LogAction("Export <test>");
-            Engine.LogsProvider.LogAction("a < b & c", LogKind.Warning, LogDirection.Out);
-            string fileName = Path.Combine(TestPhone.Root, "log.html");
+            TestPhone.Ui(delegate
+            {
+                Engine.LogsProvider.LogAction("Export <test>");
+                Engine.LogsProvider.LogAction("a < b & c", LogKind.Warning, LogDirection.Out);
+                string fileName = Path.Combine(TestPhone.Root, "log.html");
 
-            new LogsExporter().ExportToHtml(fileName, new ListLogs());
+                new LogsExporter().ExportToHtml(fileName, new ListLogs());
 
-            string html = File.ReadAllText(fileName);
-            Assert.Contains("<h3>Export &lt;test&gt;</h3>", html);
-            Assert.Contains("<li>[Out/Warning] a &lt; b &amp; c</li>", html);
-            Assert.Equal(Engine.LogsProvider.Entries.Length, html.Split(new[] { "<h3>" }, StringSplitOptions.None).Length - 1);
+                string html = File.ReadAllText(fileName);
+                Assert.Contains("<h3>Export &lt;test&gt;</h3>", html);
+                Assert.Contains("<li>[Out/Warning] a &lt; b &amp; c</li>", html);
+                Assert.Equal(Engine.LogsProvider.Entries.Length, html.Split(new[] { "<h3>" }, StringSplitOptions.None).Length - 1);
+            });
         }
 
         [Fact]
         public void Clear_AsksToExportFirst_ThenEmptiesTheListAndTheDetail()
         {
-            MainForm form = TestPhone.MainForm;
-            ListLogs list = TestPhone.Field<ListLogs>(form, "llLogs");
-            Engine.LogsProvider.LogAction("To clear");
-            list.SelectedIndex = list.Items.Count - 1;
+            TestPhone.Ui(delegate
+            {
+                MainForm form = TestPhone.MainForm;
+                ListLogs list = TestPhone.Field<ListLogs>(form, "llLogs");
+                Engine.LogsProvider.LogAction("To clear");
+                list.SelectedIndex = list.Items.Count - 1;
 
-            Assert.Equal(new[] { "Export logs before clear ?" },
-                TestPhone.AnswerMessageBoxes(DialogResult.No, () => TestPhone.Click(form, "miClearLogs_Click")));
+                Assert.Equal(new[] { "Export logs before clear ?" },
+                    TestPhone.AnswerMessageBoxes(DialogResult.No, () => TestPhone.Click(form, "miClearLogs_Click")));
 
-            Assert.Empty(list.Items);
-            Assert.Empty(Engine.LogsProvider.Entries);
-            Assert.Equal("", TestPhone.Field<myTextBox>(form, "tbLogDetail").Text);
+                Assert.Empty(list.Items);
+                Assert.Empty(Engine.LogsProvider.Entries);
+                Assert.Equal("", TestPhone.Field<myTextBox>(form, "tbLogDetail").Text);
+            });
         }
 
         [Fact]
         public void Extensions_ListsNoExtensionOfTheBundledPlugin_AndCloses()
         {
-            using (ExtensionsForm form = new ExtensionsForm())
+            TestPhone.Ui(delegate
             {
-                Assert.Empty(TestPhone.Field<ListExtensions>(form, "listExtensions1").Items);
-                Assert.False(TestPhone.Field<myButton>(form, "bConfigure").Enabled);
+                using (ExtensionsForm form = new ExtensionsForm())
+                {
+                    Assert.Empty(TestPhone.Field<ListExtensions>(form, "listExtensions1").Items);
+                    Assert.False(TestPhone.Field<myButton>(form, "bConfigure").Enabled);
 
-                TestPhone.Click(form, "miClose_Click");
-                Assert.Equal(DialogResult.OK, form.DialogResult);
-            }
+                    TestPhone.Click(form, "miClose_Click");
+                    Assert.Equal(DialogResult.OK, form.DialogResult);
+                }
+            });
         }
 
         [Fact]
         public void Exit_AsksFirst_No_KeepsRunning_Yes_UnloadsThePluginsAndCloses()
         {
-            MainForm form = new MainForm();
-            form.Show();
+            TestPhone.Ui(delegate
+            {
+                MainForm form = new MainForm();
+                form.Show();
 
-            Assert.Equal(new[] { "Do you want to close SMSRemoteAdmin ?" },
-                TestPhone.AnswerMessageBoxes(DialogResult.No, () => TestPhone.Click(form, "miExit_Click")));
-            Assert.False(form.IsDisposed);
+                Assert.Equal(new[] { "Do you want to close SMSRemoteAdmin ?" },
+                    TestPhone.AnswerMessageBoxes(DialogResult.No, () => TestPhone.Click(form, "miExit_Click")));
+                Assert.False(form.IsDisposed);
 
-            TestPhone.AnswerMessageBoxes(DialogResult.Yes, () => TestPhone.Click(form, "miExit_Click"));
-            Assert.True(form.IsDisposed);
-            Assert.Empty(Engine.PluginsCollector.Plugins);
+                TestPhone.AnswerMessageBoxes(DialogResult.Yes, () => TestPhone.Click(form, "miExit_Click"));
+                Assert.True(form.IsDisposed);
+                Assert.Empty(Engine.PluginsCollector.Plugins);
+            });
         }
     }
 }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using SmsRemoteAdminEngine;
 using Xunit;
@@ -24,12 +24,26 @@ namespace SmsRemoteAdmin.Tests
         {
             Environment.SetEnvironmentVariable("SMSREMOTEADMIN_PHONE", Root);
             Directory.CreateDirectory(Root);
-            // The engine is created on a thread without a form, so incoming SMS are handled on the
-            // stand-in radio's own thread.
-            Task.Run(() => Engine.PluginsLoader.LoadPlugins()).Wait();
+            // As in the program, the engine and the forms live on one thread that runs a message
+            // loop: incoming SMS are handled there, and Ui runs the tests' steps there.
+            ManualResetEvent ready = new ManualResetEvent(false);
+            SynchronizationContext ui = null;
+            Thread thread = new Thread(delegate()
+            {
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                ui = SynchronizationContext.Current;
+                Engine.PluginsLoader.LoadPlugins();
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.Start();
+            ready.WaitOne();
+            _ui = ui;
         }
 
         private static SmsRemoteAdmin.Forms.MainForm _mainForm;
+        private static SynchronizationContext _ui;
 
         /// <summary>
         /// Makes sure that the phone folder is set before the engine is created.
@@ -53,6 +67,29 @@ namespace SmsRemoteAdmin.Tests
             }
         }
 
+        /// <summary>
+        /// Runs a step on the program's thread; what it throws is thrown here.
+        /// </summary>
+        public static void Ui(Action action)
+        {
+            Exception error = null;
+            _ui.Send(delegate
+            {
+                try
+                {
+                    action();
+                }
+                catch (Exception exception)
+                {
+                    error = exception;
+                }
+            }, null);
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
+        }
+
         public static string Outbox
         {
             get { return Path.Combine(Root, "outbox"); }
@@ -68,6 +105,10 @@ namespace SmsRemoteAdmin.Tests
         /// </summary>
         public static List<string> Receive(string sender, string body, int expectedReplies)
         {
+            if (Engine.PluginsCollector.FindCommand("GetPowerState") == null)
+            {
+                Engine.PluginsLoader.LoadPlugins();
+            }
             Engine.PluginsCollector.MainThreadInvoke = d => d.DynamicInvoke();
             Directory.CreateDirectory(Outbox);
             foreach (string old in Directory.GetFiles(Outbox))
