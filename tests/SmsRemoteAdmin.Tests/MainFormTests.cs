@@ -124,7 +124,7 @@ namespace SmsRemoteAdmin.Tests
                 list.SelectedIndex = list.Items.Count - 1;
 
                 Assert.Equal(new[] { "Export logs before clear ?" },
-                    TestPhone.AnswerMessageBoxes(DialogResult.No, () => TestPhone.Click(form, "miClearLogs_Click")));
+                    TestPhone.AnswerDialogs(DialogResult.No, () => TestPhone.Click(form, "miClearLogs_Click")));
 
                 Assert.Empty(list.Items);
                 Assert.Empty(Engine.LogsProvider.Entries);
@@ -157,10 +157,10 @@ namespace SmsRemoteAdmin.Tests
                 form.Show();
 
                 Assert.Equal(new[] { "Do you want to close SMSRemoteAdmin ?" },
-                    TestPhone.AnswerMessageBoxes(DialogResult.No, () => TestPhone.Click(form, "miExit_Click")));
+                    TestPhone.AnswerDialogs(DialogResult.No, () => TestPhone.Click(form, "miExit_Click")));
                 Assert.False(form.IsDisposed);
 
-                TestPhone.AnswerMessageBoxes(DialogResult.Yes, () => TestPhone.Click(form, "miExit_Click"));
+                TestPhone.AnswerDialogs(DialogResult.Yes, () => TestPhone.Click(form, "miExit_Click"));
                 Assert.True(form.IsDisposed);
                 Assert.Empty(Engine.PluginsCollector.Plugins);
             });

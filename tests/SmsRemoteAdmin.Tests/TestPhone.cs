@@ -142,9 +142,10 @@ namespace SmsRemoteAdmin.Tests
         }
 
         /// <summary>
-        /// Runs the action, answering each message box it shows with the result; returns their texts.
+        /// Runs the action, closing each dialog or message box it shows with the result; returns
+        /// their texts (a form's title, a message box's message).
         /// </summary>
-        public static List<string> AnswerMessageBoxes(DialogResult result, Action action)
+        public static List<string> AnswerDialogs(DialogResult result, Action action)
         {
             List<string> texts = new List<string>();
             using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
@@ -154,9 +155,10 @@ namespace SmsRemoteAdmin.Tests
                 {
                     foreach (Form form in Application.OpenForms)
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
+                        if (form.Modal)
                         {
-                            texts.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
+                            FieldInfo message = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                            texts.Add(message != null ? (string)message.GetValue(form) : form.Text);
                             form.DialogResult = result;
                             break;
                         }
