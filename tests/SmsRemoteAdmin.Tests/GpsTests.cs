@@ -166,6 +166,10 @@ namespace SmsRemoteAdmin.Tests
 
         private static Form NewGpsDialog()
         {
+            if (Engine.PluginsCollector.FindCommand("GetGpsPosition") == null)
+            {
+                Engine.PluginsLoader.LoadPlugins();
+            }
             Assembly plugin = Engine.PluginsCollector.FindCommand("GetGpsPosition").GetType().Assembly;
             Form form = (Form)Activator.CreateInstance(plugin.GetType("basiccommands.ConfigForms.GetGpsPositionConfigForm"));
             form.Show();
@@ -179,10 +183,6 @@ namespace SmsRemoteAdmin.Tests
             {
                 TestPhone.Ui(delegate
                 {
-                    if (Engine.PluginsCollector.FindCommand("GetGpsPosition") == null)
-                    {
-                        Engine.PluginsLoader.LoadPlugins();
-                    }
                     Form form = NewGpsDialog();
                     ComboBox ports = TestPhone.Field<ComboBox>(form, "cbComPorts");
                     Assert.Contains(Port, ports.Items.Cast<string>());
@@ -259,10 +259,6 @@ namespace SmsRemoteAdmin.Tests
             {
                 TestPhone.Ui(delegate
                 {
-                    if (Engine.PluginsCollector.FindCommand("GetGpsPosition") == null)
-                    {
-                        Engine.PluginsLoader.LoadPlugins();
-                    }
                     Form form = NewGpsDialog();
                     using (RegistryKey key = Registry.LocalMachine.CreateSubKey(GpsKey))
                     {
