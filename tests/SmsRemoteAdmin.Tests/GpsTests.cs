@@ -34,12 +34,7 @@ namespace SmsRemoteAdmin.Tests
 
             public GpsStandIn()
             {
-                string root = AppDomain.CurrentDomain.BaseDirectory;
-                while (!Directory.Exists(Path.Combine(root, "stubs")))
-                {
-                    root = Path.GetDirectoryName(root.TrimEnd('/'));
-                }
-                string gps = Path.Combine(root, "stubs", "gps");
+                string gps = Path.Combine(TestPhone.RepositoryRoot, "stubs", "gps");
                 _process = Process.Start("python3", string.Format("\"{0}\" \"{1}\" {2}",
                     Path.Combine(gps, "gps_standin.py"), Path.Combine(gps, "sample.nmea"), Port));
                 for (int i = 0; i < 50 && !File.Exists(Port); i++)

@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using SmsRemoteAdmin.Forms;
 using SmsRemoteAdminEngine;
@@ -35,6 +38,48 @@ namespace SmsRemoteAdmin.Tests
                 Assert.Contains("Command loaded: GetGpsPosition", plugins);
                 Assert.Contains("Application initialized", plugins);
             });
+        }
+
+        [Fact]
+        public void SecondStart_WhileTheProgramRuns_SaysSoAndEnds()
+        {
+            string program = Path.Combine(TestPhone.RepositoryRoot, "bin", "SmsRemoteAdmin.exe");
+            ProcessStartInfo first = new ProcessStartInfo("mono", "\"" + program + "\"");
+            first.UseShellExecute = false;
+            first.EnvironmentVariables["SMSREMOTEADMIN_PHONE"] = Path.Combine(TestPhone.Root, "first");
+            using (Process running = Process.Start(first))
+            {
+                try
+                {
+                    Thread.Sleep(3000);
+                    MethodInfo main = typeof(MainForm).Assembly.GetType("SmsRemoteAdmin.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
+
+                    TestPhone.Ui(delegate
+                    {
+                        // Should a second program start instead, its window is closed after a while.
+                        Form[] before = Application.OpenForms.Cast<Form>().ToArray();
+                        using (System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer())
+                        {
+                            guard.Interval = 10000;
+                            guard.Tick += delegate
+                            {
+                                foreach (Form started in Application.OpenForms.Cast<Form>().Except(before).ToArray())
+                                {
+                                    started.Close();
+                                }
+                            };
+                            guard.Start();
+                            Assert.Equal(new[] { "Application already running." },
+                                TestPhone.AnswerDialogs(DialogResult.OK, () => main.Invoke(null, null)));
+                        }
+                    });
+                    Assert.False(running.HasExited);
+                }
+                finally
+                {
+                    running.Kill();
+                }
+            }
         }
 
         [Fact]

@@ -90,6 +90,22 @@ namespace SmsRemoteAdmin.Tests
             }
         }
 
+        /// <summary>
+        /// The checkout's root folder, where the build puts the program into bin/.
+        /// </summary>
+        public static string RepositoryRoot
+        {
+            get
+            {
+                string root = AppDomain.CurrentDomain.BaseDirectory;
+                while (!Directory.Exists(Path.Combine(root, "stubs")))
+                {
+                    root = Path.GetDirectoryName(root.TrimEnd('/'));
+                }
+                return root;
+            }
+        }
+
         public static string Outbox
         {
             get { return Path.Combine(Root, "outbox"); }
