@@ -55,7 +55,12 @@ namespace SmsRemoteAdminEngine.Core.Logs
         /// </summary>
         public void LogAction(string text, LogKind kind, LogDirection direction)
         {
-            if (Entries.Length == 0)
+            bool _empty;
+            lock (_entries)
+            {
+                _empty = _entries.Count == 0;
+            }
+            if (_empty)
             {
                 LogAction(string.Empty);
             }
