@@ -161,10 +161,7 @@ namespace SmsRemoteAdmin.Tests
 
         private static Form NewGpsDialog()
         {
-            if (Engine.PluginsCollector.FindCommand("GetGpsPosition") == null)
-            {
-                Engine.PluginsLoader.LoadPlugins();
-            }
+            TestPhone.LoadPluginsAfterExit();
             Assembly plugin = Engine.PluginsCollector.FindCommand("GetGpsPosition").GetType().Assembly;
             Form form = (Form)Activator.CreateInstance(plugin.GetType("basiccommands.ConfigForms.GetGpsPositionConfigForm"));
             form.Show();
@@ -184,23 +181,24 @@ namespace SmsRemoteAdmin.Tests
                     ports.SelectedItem = Port;
                     TestPhone.Field<ComboBox>(form, "cbBaudRate").SelectedItem = "9600";
                     SectionHeader fix = TestPhone.Field<SectionHeader>(form, "shFixed");
+                    SectionHeader latitude = TestPhone.Field<SectionHeader>(form, "shLatitude");
                     SatellitesShown panel = new SatellitesShown(form);
 
                     TestPhone.Click(form, "bToogleGps_Click");
-                    for (int i = 0; i < 100 && (fix.Caption != "Fixed" || panel.Count == 0); i++)
+                    for (int i = 0; i < 100 && (fix.Caption != "Fixed" || latitude.Caption == "Latitude : N/A" || panel.Count == 0); i++)
                     {
                         Application.DoEvents();
                         Thread.Sleep(100);
                     }
                     Assert.Equal("Fixed", fix.Caption);
-                    Assert.Equal("Latitude : 48° 07' 02'' N", TestPhone.Field<SectionHeader>(form, "shLatitude").Caption);
+                    Assert.Equal("Latitude : 48° 07' 02'' N", latitude.Caption);
                     Assert.Equal("Longitude : 11° 31' 00'' E", TestPhone.Field<SectionHeader>(form, "shLongitude").Caption);
                     Assert.Contains("$GPGGA,123519", TestPhone.Field<TextBox>(form, "tbLog").Text);
                     Assert.Equal(new[] { "1", "4F", "5F", "9F", "12F", "24F", "25", "31" }, panel.Describe());
 
                     TestPhone.Click(form, "bToogleGps_Click");
                     Assert.Equal("No fixed", fix.Caption);
-                    Assert.Equal("Latitude : N/A", TestPhone.Field<SectionHeader>(form, "shLatitude").Caption);
+                    Assert.Equal("Latitude : N/A", latitude.Caption);
                     Assert.Equal(0, panel.Count);
 
                     TestPhone.Click(form, "miOK_Click");

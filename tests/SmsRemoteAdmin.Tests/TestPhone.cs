@@ -106,6 +106,17 @@ namespace SmsRemoteAdmin.Tests
             }
         }
 
+        /// <summary>
+        /// Loads the plug-ins again when a test of Exit has unloaded them.
+        /// </summary>
+        public static void LoadPluginsAfterExit()
+        {
+            if (Engine.PluginsCollector.FindCommand("GetPowerState") == null)
+            {
+                Engine.PluginsLoader.LoadPlugins();
+            }
+        }
+
         public static string Outbox
         {
             get { return Path.Combine(Root, "outbox"); }
@@ -121,10 +132,7 @@ namespace SmsRemoteAdmin.Tests
         /// </summary>
         public static List<string> Receive(string sender, string body, int expectedReplies)
         {
-            if (Engine.PluginsCollector.FindCommand("GetPowerState") == null)
-            {
-                Engine.PluginsLoader.LoadPlugins();
-            }
+            LoadPluginsAfterExit();
             Engine.PluginsCollector.MainThreadInvoke = d => d.DynamicInvoke();
             Directory.CreateDirectory(Outbox);
             foreach (string old in Directory.GetFiles(Outbox))
