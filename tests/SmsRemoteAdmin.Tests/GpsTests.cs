@@ -184,7 +184,7 @@ namespace SmsRemoteAdmin.Tests
                     SectionHeader latitude = TestPhone.Field<SectionHeader>(form, "shLatitude");
                     SatellitesShown panel = new SatellitesShown(form);
 
-                    TestPhone.Click(form, "bToogleGps_Click");
+                    Assert.Empty(TestPhone.AnswerDialogs(DialogResult.OK, () => TestPhone.Click(form, "bToogleGps_Click")));
                     for (int i = 0; i < 100 && (fix.Caption != "Fixed" || latitude.Caption == "Latitude : N/A" || panel.Count == 0); i++)
                     {
                         Application.DoEvents();
@@ -196,7 +196,7 @@ namespace SmsRemoteAdmin.Tests
                     Assert.Contains("$GPGGA,123519", TestPhone.Field<TextBox>(form, "tbLog").Text);
                     Assert.Equal(new[] { "1", "4F", "5F", "9F", "12F", "24F", "25", "31" }, panel.Describe());
 
-                    TestPhone.Click(form, "bToogleGps_Click");
+                    Assert.Empty(TestPhone.AnswerDialogs(DialogResult.OK, () => TestPhone.Click(form, "bToogleGps_Click")));
                     Assert.Equal("No fixed", fix.Caption);
                     Assert.Equal("Latitude : N/A", latitude.Caption);
                     Assert.Equal(0, panel.Count);

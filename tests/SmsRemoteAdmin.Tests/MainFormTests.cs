@@ -46,12 +46,17 @@ namespace SmsRemoteAdmin.Tests
             string program = Path.Combine(TestPhone.RepositoryRoot, "bin", "SmsRemoteAdmin.exe");
             ProcessStartInfo first = new ProcessStartInfo("mono", "\"" + program + "\"");
             first.UseShellExecute = false;
-            first.EnvironmentVariables["SMSREMOTEADMIN_PHONE"] = Path.Combine(TestPhone.Root, "first");
+            string firstPhone = Path.Combine(TestPhone.Root, "first");
+            first.EnvironmentVariables["SMSREMOTEADMIN_PHONE"] = firstPhone;
             using (Process running = Process.Start(first))
             {
                 try
                 {
-                    Thread.Sleep(3000);
+                    // The first program listens for SMS once it holds the lock and has made its engine.
+                    for (int i = 0; i < 300 && !Directory.Exists(Path.Combine(firstPhone, "inbox")); i++)
+                    {
+                        Thread.Sleep(100);
+                    }
                     MethodInfo main = typeof(MainForm).Assembly.GetType("SmsRemoteAdmin.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
 
                     TestPhone.Ui(delegate

@@ -32,8 +32,15 @@ namespace SmsRemoteAdmin.Tests
             {
                 SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                 ui = SynchronizationContext.Current;
-                Engine.PluginsLoader.LoadPlugins();
-                ready.Set();
+                try
+                {
+                    Engine.PluginsLoader.LoadPlugins();
+                }
+                finally
+                {
+                    // A failing start makes the tests fail instead of waiting here forever.
+                    ready.Set();
+                }
                 Application.Run();
             });
             thread.IsBackground = true;
