@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.WindowsMobile.PocketOutlook e-mail. The accounts are the lines of the
 // file "accounts.txt" in the phone folder (see PhoneFolder), one account name a line; a sent
 // message is written as a "mail-*.txt" file into the phone's outbox folder.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -8,7 +9,7 @@ using WindowsMobile.Stubs;
 
 namespace Microsoft.WindowsMobile.PocketOutlook
 {
-    public class OutlookSession
+    public class OutlookSession : IDisposable
     {
         private readonly List<EmailAccount> _emailAccounts = new List<EmailAccount>();
 
@@ -30,6 +31,13 @@ namespace Microsoft.WindowsMobile.PocketOutlook
         public IList<EmailAccount> EmailAccounts
         {
             get { return _emailAccounts; }
+        }
+
+        /// <summary>
+        /// The stand-in holds no messaging session to release.
+        /// </summary>
+        public void Dispose()
+        {
         }
     }
 

@@ -72,8 +72,7 @@ namespace GpsReceiver
         }
 
         /// <summary>
-        /// A failed open leaves IsOpen false without reporting why. If the port opened but the
-        /// thread failed to start, the port stays open.
+        /// A failed open leaves IsOpen false without reporting why, and the port closed.
         /// </summary>
         public void OpenReader()
         {
@@ -91,6 +90,7 @@ namespace GpsReceiver
                 }
                 catch
                 {
+                    _port.Close();
                     _threadActive = false;
                 }
             }
@@ -113,15 +113,13 @@ namespace GpsReceiver
 
 
         /// <summary>
-        /// Read errors, including timeouts and the port closing, are swallowed and give an empty
-        /// line, which is skipped. The 100 ms pause bounds how often the loop runs.
+        /// Each line is read as soon as it comes. A read error, such as the port closing or the
+        /// device going away, closes the port and ends reading, and IsOpen turns false.
         /// </summary>
         private void ThreadProc()
         {
             while (_threadActive)
             {
-                System.Threading.Thread.Sleep(100);
-
                 _lastSentence = string.Empty;
 
                 try
@@ -130,6 +128,8 @@ namespace GpsReceiver
                 }
                 catch
                 {    
+                    _port.Close();
+                    _threadActive = false;
                 }
 
                 if (_lastSentence.Length > 0)

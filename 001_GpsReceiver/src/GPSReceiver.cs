@@ -7,8 +7,8 @@ using System.Text.RegularExpressions;
 namespace GpsReceiver
 {
     /// <summary>
-    /// The constructor reads the first listed serial port, so it throws when the machine has no
-    /// serial ports.
+    /// The constructor takes the first listed serial port, or no port name when the machine has
+    /// no serial ports.
     /// </summary>
     public class GpsReceiverSettings
     {
@@ -18,7 +18,7 @@ namespace GpsReceiver
         public GpsReceiverSettings()
         {
             _baudRate = 57600;
-            _portName = System.IO.Ports.SerialPort.GetPortNames()[0];
+            _portName = System.IO.Ports.SerialPort.GetPortNames().FirstOrDefault();
         }
 
         public int BaudRate
@@ -422,14 +422,12 @@ namespace GpsReceiver
 
                     if (portNameMatch.Success)
                     {
-                        // The settings constructor reads the first system port first, so this can
-                        // throw on a machine with no serial ports even though the port is then
-                        // overwritten.
                         gpsReceiverSettings = new GpsReceiverSettings();
                         gpsReceiverSettings.BaudRate = int.Parse(baud);
                         gpsReceiverSettings.PortName = portNameMatch.Value;
                     }
                 }
+                gpsIntermediateDriverKey.Close();
             }
             return gpsReceiverSettings;
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -32,11 +33,11 @@ namespace SmsRemoteAdmin.Tests
         {
             private readonly Process _process;
 
-            public GpsStandIn()
+            public GpsStandIn(string interval = "0.2")
             {
                 string gps = Path.Combine(TestPhone.RepositoryRoot, "stubs", "gps");
-                _process = Process.Start("python3", string.Format("\"{0}\" \"{1}\" {2}",
-                    Path.Combine(gps, "gps_standin.py"), Path.Combine(gps, "sample.nmea"), Port));
+                _process = Process.Start("python3", string.Format("\"{0}\" \"{1}\" {2} {3}",
+                    Path.Combine(gps, "gps_standin.py"), Path.Combine(gps, "sample.nmea"), Port, interval));
                 for (int i = 0; i < 50 && !File.Exists(Port); i++)
                 {
                     Thread.Sleep(100);
@@ -215,6 +216,56 @@ namespace SmsRemoteAdmin.Tests
 
             Assert.DoesNotContain("°", TestPhone.Receive("+15550100", "GetGpsPosition", 1).Single());
             Assert.Contains("[In/Error] GetGpsPosition: Failure", Engine.LogsProvider.Entries.Last().Content.ToString());
+
+            TestPhone.Ui(delegate
+            {
+                // The saved port is gone: Open says so and can be pressed again, OK keeps the port.
+                Form form = NewGpsDialog();
+                Assert.Null(TestPhone.Field<ComboBox>(form, "cbComPorts").SelectedItem);
+                Assert.Equal(new[] { "Error opening GPS" },
+                    TestPhone.AnswerDialogs(DialogResult.OK, () => TestPhone.Click(form, "bToogleGps_Click")));
+                Assert.True(TestPhone.Field<myButton>(form, "bToogleGps").Enabled);
+                TestPhone.Click(form, "miOK_Click");
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+                form.Close();
+                form = NewGpsDialog();
+                Assert.Equal("9600", TestPhone.Field<ComboBox>(form, "cbBaudRate").SelectedItem);
+                form.Close();
+            });
+        }
+
+        [Fact]
+        public void Reader_KeepsUpWithAReceiverSendingMoreThanTenSentencesASecond()
+        {
+            using (new GpsStandIn("0.02"))
+            {
+                GPSComReader reader = new GPSComReader(null);
+                int count = 0;
+                reader.NewSentence += delegate { Interlocked.Increment(ref count); };
+                reader.PortName = Port;
+                reader.OpenReader();
+                Thread.Sleep(2000);
+                reader.CloseReader();
+                Assert.True(count > 40, count + " sentences in 2 s");
+            }
+        }
+
+        [Fact]
+        public void SatellitesPanel_DrawsRowsUnderFourPixelsHigh()
+        {
+            TestPhone.Ui(delegate
+            {
+                Form form = NewGpsDialog();
+                Control panel = TestPhone.Field<Control>(form, "sattelitesPanel1");
+                // Three pixels a row.
+                panel.GetType().GetProperty("Sattelites").SetValue(panel, Enumerable.Range(1, panel.ClientSize.Height / 3).Select(prn => new SatteliteInfo { PRN = prn, SNR = 40 }).ToArray());
+                using (Bitmap bitmap = new Bitmap(240, 85))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                {
+                    panel.GetType().GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { new PaintEventArgs(graphics, new Rectangle(0, 0, 240, 85)) });
+                }
+                form.Close();
+            });
         }
 
         /// <summary>

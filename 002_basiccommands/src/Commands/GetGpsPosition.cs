@@ -88,6 +88,7 @@ namespace basiccommands.Commands
         {
             GetGpsPositionConfigForm form = new GetGpsPositionConfigForm();
             form.ShowDialog();
+            form.Dispose();
         }
 
         #endregion

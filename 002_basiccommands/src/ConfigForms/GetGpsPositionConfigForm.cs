@@ -18,7 +18,7 @@ namespace basiccommands.ConfigForms
             FillPortsList();
             CommandsSettings.Load();
             // IndexOf returns -1 when the saved value is not in the list, which leaves the combo
-            // with no selection; OK and Open then fail when they index Items with -1.
+            // with no selection; OK then keeps the saved value and Open reports an error.
             cbBaudRate.SelectedIndex = cbBaudRate.Items.IndexOf(CommandsSettings.GpsSettings.BaudRate.ToString());
             cbComPorts.SelectedIndex = cbComPorts.Items.IndexOf(CommandsSettings.GpsSettings.PortName);
             // The receiver gets this form, and its events update controls directly, so they are
@@ -34,7 +34,7 @@ namespace basiccommands.ConfigForms
         private void FillPortsList()
         {
             // Only ports present when the form opens are listed; a port added later will not
-            // appear until the form is reopened.
+            // appear until the form is reopened, or auto search finds it.
             var portNames = SerialPort.GetPortNames();
             var sortedAvaiablePorts = portNames.ToList<string>();
             sortedAvaiablePorts.Sort();
@@ -104,10 +104,11 @@ namespace basiccommands.ConfigForms
                 this.bToogleGps.Enabled = false;
             }
             gpsReceiver.CloseGPS();
-            // Both combos must have a selection here. An index of -1 throws and the settings are
-            // not saved.
-            CommandsSettings.GpsSettings.PortName = (string)cbComPorts.Items[cbComPorts.SelectedIndex];
-            CommandsSettings.GpsSettings.BaudRate = int.Parse((string)cbBaudRate.Items[cbBaudRate.SelectedIndex]);
+            // A combo with no selection keeps the saved value.
+            if (cbComPorts.SelectedIndex != -1)
+                CommandsSettings.GpsSettings.PortName = (string)cbComPorts.Items[cbComPorts.SelectedIndex];
+            if (cbBaudRate.SelectedIndex != -1)
+                CommandsSettings.GpsSettings.BaudRate = int.Parse((string)cbBaudRate.Items[cbBaudRate.SelectedIndex]);
             CommandsSettings.Save();
             this.DialogResult = DialogResult.OK;
         }
@@ -154,10 +155,13 @@ namespace basiccommands.ConfigForms
                 bToogleGps.Caption = "Please wait...";
                 this.bToogleGps.Enabled = false;
                 // The rate is parsed from the list text, so every baud item must be a plain
-                // integer string.
-                gpsReceiver.BaudRate = int.Parse((string)cbBaudRate.Items[cbBaudRate.SelectedIndex]);
-                gpsReceiver.PortName = (string)cbComPorts.Items[cbComPorts.SelectedIndex];
-                gpsReceiver.OpenGPS();
+                // integer string. With no port or rate selected the GPS is not opened.
+                if (cbBaudRate.SelectedIndex != -1 && cbComPorts.SelectedIndex != -1)
+                {
+                    gpsReceiver.BaudRate = int.Parse((string)cbBaudRate.Items[cbBaudRate.SelectedIndex]);
+                    gpsReceiver.PortName = (string)cbComPorts.Items[cbComPorts.SelectedIndex];
+                    gpsReceiver.OpenGPS();
+                }
                 // The button is enabled again whether or not the open succeeded, so the user can
                 // retry.
                 this.bToogleGps.Enabled = true;
@@ -188,8 +192,9 @@ namespace basiccommands.ConfigForms
             if (settings != null)
             {
                 MessageBoxes.ShowInformation(string.Format("Gps found at {0}({1}bps)", settings.PortName, settings.BaudRate));
-                // If the port found is not in the list filled at startup, IndexOf gives -1 and the
-                // selection is cleared.
+                // A port found that is not in the list filled at startup is added to it.
+                if (!cbComPorts.Items.Contains(settings.PortName))
+                    cbComPorts.Items.Add(settings.PortName);
                 cbComPorts.SelectedIndex = cbComPorts.Items.IndexOf(settings.PortName);
                 cbBaudRate.SelectedIndex = cbBaudRate.Items.IndexOf(settings.BaudRate.ToString());
 

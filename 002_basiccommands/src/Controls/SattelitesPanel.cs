@@ -64,8 +64,9 @@ namespace basiccommands.Controls
                 StringFormat fmt = new StringFormat();
                 fmt.Alignment = StringAlignment.Far;
                 fmt.LineAlignment = StringAlignment.Center;
-                // The font size follows the row height, so a 40 pixel row uses size 10.
-                Font fnt = new Font("Tahoma", hItem / 4, FontStyle.Regular);
+                // The font size follows the row height, so a 40 pixel row uses size 10; a row under
+                // 8 pixels uses size 1.
+                Font fnt = new Font("Tahoma", Math.Max(1, hItem / 4), FontStyle.Regular);
                 finalGraph.FillRectangle(backBrush, rt);
                 for (int idx = 0; idx < _sattelites.Length; idx++)
                 {
@@ -91,6 +92,14 @@ namespace basiccommands.Controls
                 }
                 // Everything is drawn off-screen first and copied in one call.
                 e.Graphics.DrawImage(finalBitmap, rt, rt, GraphicsUnit.Pixel);
+                snrGraph.Dispose();
+                snrBitamp.Dispose();
+                finalGraph.Dispose();
+                finalBitmap.Dispose();
+                redGradient.Dispose();
+                greenGaradient.Dispose();
+                fmt.Dispose();
+                fnt.Dispose();
             }
             else
             {
@@ -101,8 +110,15 @@ namespace basiccommands.Controls
                 int fontSize = 15;
                 Font fnt = new Font("Tahoma", fontSize, FontStyle.Regular);
                 e.Graphics.DrawString("No visible sattelites", fnt, fontNoFix, rt, fmt);
+                fmt.Dispose();
+                fnt.Dispose();
             }
             e.Graphics.DrawRectangle(linePen, new Rectangle(0, 0, rt.Width - 1, rt.Height - 1));
+            backBrush.Dispose();
+            fontNoFix.Dispose();
+            fontFix.Dispose();
+            fontBrush.Dispose();
+            linePen.Dispose();
         }
     }
 }

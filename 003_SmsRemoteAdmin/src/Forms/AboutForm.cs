@@ -45,6 +45,7 @@ namespace SmsRemoteAdmin.Forms
         {
             AboutForm _form = new AboutForm();
             _form.ShowDialog();
+            _form.Dispose();
         }
 
         #endregion

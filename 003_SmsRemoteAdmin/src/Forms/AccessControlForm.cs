@@ -89,6 +89,7 @@ namespace SmsRemoteAdmin.Forms
         {
             AccessControlForm _form = new AccessControlForm();
             _form.ShowDialog();
+            _form.Dispose();
         }
 
         #endregion

@@ -54,6 +54,7 @@ namespace SmsRemoteAdmin.Forms
         {
             BasicSettingsForm _form = new BasicSettingsForm();
             _form.ShowDialog();
+            _form.Dispose();
         }
 
         #endregion

@@ -40,6 +40,7 @@ namespace SmsRemoteAdmin.Forms
         {
             BugsReportForm _form = new BugsReportForm();
             _form.ShowDialog();
+            _form.Dispose();
         }
     
         #endregion
@@ -95,6 +96,7 @@ namespace SmsRemoteAdmin.Forms
                 else
                 {
                     SmsRemoteAdminEngine.Engine.MessageBoxes.ShowInformation("Please check your e-mail settings.");
+                    session.Dispose();
                     return;
                 }
             }
@@ -102,6 +104,7 @@ namespace SmsRemoteAdmin.Forms
             {
                 SmsRemoteAdminEngine.Engine.MessageBoxes.ShowInformation("Please enter bug description.");
             }
+            session.Dispose();
         }
 
         #endregion

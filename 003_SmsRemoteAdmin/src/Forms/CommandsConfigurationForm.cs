@@ -82,6 +82,7 @@ namespace SmsRemoteAdmin.Forms
         {
             CommandsConfigurationForm _form = new CommandsConfigurationForm();
             _form.ShowDialog();
+            _form.Dispose();
         }
 
         #endregion

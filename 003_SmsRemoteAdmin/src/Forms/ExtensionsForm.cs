@@ -77,12 +77,13 @@ namespace SmsRemoteAdmin.Forms
         #region Public methods
 
         /// <summary>
-        /// Modal: blocks the caller until the form is closed.
+        /// Modal: blocks the caller until the form is closed, then disposes of it.
         /// </summary>
         public static void ShowForm()
         {
             ExtensionsForm _form = new ExtensionsForm();
             _form.ShowDialog();
+            _form.Dispose();
         }
     
         #endregion

@@ -97,6 +97,7 @@ namespace SmsRemoteAdmin.Forms
         {
             MacrosForm _form = new MacrosForm();
             _form.ShowDialog();
+            _form.Dispose();
         }
 
         #endregion
