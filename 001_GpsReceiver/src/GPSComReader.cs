@@ -113,8 +113,9 @@ namespace GpsReceiver
 
 
         /// <summary>
-        /// Each line is read as soon as it comes. A read error, such as the port closing or the
-        /// device going away, closes the port and ends reading, and IsOpen turns false.
+        /// Each line is read as soon as it comes; after an empty read the 100 ms pause bounds how
+        /// often the loop runs. A read error, such as the port closing or the device failing,
+        /// closes the port and ends reading, and IsOpen turns false.
         /// </summary>
         private void ThreadProc()
         {
@@ -146,6 +147,10 @@ namespace GpsReceiver
                     {
                         CallEvent();
                     }
+                }
+                else
+                {
+                    System.Threading.Thread.Sleep(100);
                 }
             }
         }

@@ -52,8 +52,10 @@ namespace SmsRemoteAdmin.Tests
             {
                 try
                 {
-                    // The first program listens for SMS once it holds the lock and has made its engine.
-                    for (int i = 0; i < 300 && !Directory.Exists(Path.Combine(firstPhone, "inbox")); i++)
+                    // The first program listens for SMS once it holds the lock and has made its engine;
+                    // it is not stopped while it writes its settings file.
+                    string settings = Path.Combine(Path.GetDirectoryName(program), "SmsRemoteAdmin.settings.xml");
+                    for (int i = 0; i < 300 && (!Directory.Exists(Path.Combine(firstPhone, "inbox")) || !File.Exists(settings) || new FileInfo(settings).Length == 0); i++)
                     {
                         Thread.Sleep(100);
                     }
