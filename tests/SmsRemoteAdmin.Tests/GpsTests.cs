@@ -186,7 +186,10 @@ namespace SmsRemoteAdmin.Tests
                     SatellitesShown panel = new SatellitesShown(form);
 
                     Assert.Empty(TestPhone.AnswerDialogs(DialogResult.OK, () => TestPhone.Click(form, "bToogleGps_Click")));
-                    for (int i = 0; i < 100 && (fix.Caption != "Fixed" || latitude.Caption == "Latitude : N/A" || panel.Count == 0); i++)
+                    // The fixes of a satellite show once a GSA follows its GSV set, which depends on
+                    // where the reading joins the sentences.
+                    string[] satellites = { "1", "4F", "5F", "9F", "12F", "24F", "25", "31" };
+                    for (int i = 0; i < 100 && (fix.Caption != "Fixed" || latitude.Caption == "Latitude : N/A" || !panel.Describe().SequenceEqual(satellites)); i++)
                     {
                         Application.DoEvents();
                         Thread.Sleep(100);
@@ -195,7 +198,7 @@ namespace SmsRemoteAdmin.Tests
                     Assert.Equal("Latitude : 48° 07' 02'' N", latitude.Caption);
                     Assert.Equal("Longitude : 11° 31' 00'' E", TestPhone.Field<SectionHeader>(form, "shLongitude").Caption);
                     Assert.Contains("$GPGGA,123519", TestPhone.Field<TextBox>(form, "tbLog").Text);
-                    Assert.Equal(new[] { "1", "4F", "5F", "9F", "12F", "24F", "25", "31" }, panel.Describe());
+                    Assert.Equal(satellites, panel.Describe());
 
                     Assert.Empty(TestPhone.AnswerDialogs(DialogResult.OK, () => TestPhone.Click(form, "bToogleGps_Click")));
                     Assert.Equal("No fixed", fix.Caption);
