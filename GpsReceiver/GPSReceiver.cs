@@ -190,8 +190,7 @@ namespace GpsReceiver
         {
             get
             {
-                IEnumerable<SatteliteInfo> visibleSat = this.Values.Where(satteliteinfo => satteliteinfo.Visible);
-                return visibleSat.ToArray();
+                return this.Values.Where(satteliteinfo => satteliteinfo.Visible).ToArray();
             }
         }
         #endregion

@@ -190,12 +190,11 @@ namespace GpsReceiver
         {   //["GPGGA"] [time] [latgrad] [N] [longgrad] [EW] [FIX] [SatFIX] [hdop] [altitude] [M] [geoid] [M] [DPGS] [DPGSRef]
             if (ValidFields(words, 2, 3, 4, 5, 6, 8, 9))  //Controllo quali siano i campi obbligatori ai fini della localizzazione
             {
-                // The variable holds the HDOP field, not a hemisphere.
-                decimal hemisphere = Convert.ToDecimal(words[8], System.Globalization.CultureInfo.InvariantCulture);
+                decimal hdop = Convert.ToDecimal(words[8], System.Globalization.CultureInfo.InvariantCulture);
                 int fix = Convert.ToInt32(words[6]);
                 // A fix needs a nonzero quality and HDOP below 6; a poorer reading counts as a
                 // lost fix.
-                if (fix != 0 && hemisphere < 6)
+                if (fix != 0 && hdop < 6)
                 {
                     // Joins the value and the hemisphere letter so GPSCoordinate.Parse gets
                     // "DDMM.mmmmX".

@@ -27,7 +27,7 @@ namespace GpsReceiver
             {
                 // The checksum is the XOR of every character between "GP" and the asterisk. This
                 // equals the standard checksum because the leading '$' is left out.
-                int checkSum = Convert.ToByte(m.Value[0]);
+                int checkSum = m.Value[0];
                 int endSentence = m.Value.IndexOf('*');
                 for (int i = 1; i < endSentence; i++)
                 {
