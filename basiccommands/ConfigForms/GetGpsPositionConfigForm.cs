@@ -35,10 +35,9 @@ namespace basiccommands.ConfigForms
         {
             // Only ports present when the form opens are listed; a port added later will not
             // appear until the form is reopened, or auto search finds it.
-            var portNames = SerialPort.GetPortNames();
-            var sortedAvaiablePorts = portNames.ToList<string>();
-            sortedAvaiablePorts.Sort();
-            foreach (var s in sortedAvaiablePorts)
+            var sortedAvailablePorts = SerialPort.GetPortNames().ToList();
+            sortedAvailablePorts.Sort();
+            foreach (var s in sortedAvailablePorts)
             {
                 cbComPorts.Items.Add(s);
             }

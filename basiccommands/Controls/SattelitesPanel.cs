@@ -49,18 +49,18 @@ namespace basiccommands.Controls
                 // satellites on a 200 pixel panel a row is 10 pixels high.
                 int hItem = this.ClientRectangle.Height / _sattelites.Length;
                 hItem = (hItem > 40 ? 40 : hItem);
-                Bitmap snrBitamp = new Bitmap(100, hItem);
-                Graphics snrGraph = Graphics.FromImage(snrBitamp);
+                Bitmap snrBitmap = new Bitmap(100, hItem);
+                Graphics snrGraph = Graphics.FromImage(snrBitmap);
                 Bitmap finalBitmap = new Bitmap(rt.Width, rt.Height);
                 Graphics finalGraph = Graphics.FromImage(finalBitmap);
                 // A two pixel bitmap stretched over the bar width lets DrawImage interpolate from
                 // the status colour to the background, giving a gradient.
                 Bitmap redGradient = new Bitmap(2, 1);
-                Bitmap greenGaradient = new Bitmap(2, 1);
+                Bitmap greenGradient = new Bitmap(2, 1);
                 redGradient.SetPixel(0, 0, Color.Red);
                 redGradient.SetPixel(1, 0, this.BackColor);
-                greenGaradient.SetPixel(0, 0, Color.Green);
-                greenGaradient.SetPixel(1, 0, this.BackColor);
+                greenGradient.SetPixel(0, 0, Color.Green);
+                greenGradient.SetPixel(1, 0, this.BackColor);
                 StringFormat fmt = new StringFormat();
                 fmt.Alignment = StringAlignment.Far;
                 fmt.LineAlignment = StringAlignment.Center;
@@ -78,13 +78,13 @@ namespace basiccommands.Controls
                     {
                         // The bar width in pixels equals SNR within a 100 pixel strip, which is
                         // then scaled to the row width, so SNR 50 fills half the row.
-                        snrGraph.DrawImage(greenGaradient, new Rectangle(0, 0, sat.SNR, hItem), new Rectangle(0, 0, 2, 1), GraphicsUnit.Pixel);
+                        snrGraph.DrawImage(greenGradient, new Rectangle(0, 0, sat.SNR, hItem), new Rectangle(0, 0, 2, 1), GraphicsUnit.Pixel);
                     }
                     else
                     {
                         snrGraph.DrawImage(redGradient, new Rectangle(0,0,sat.SNR,hItem), new Rectangle(0,0,2,1), GraphicsUnit.Pixel);
                     }
-                    finalGraph.DrawImage(snrBitamp, backRect, new Rectangle(0, 0, 100, hItem), GraphicsUnit.Pixel);
+                    finalGraph.DrawImage(snrBitmap, backRect, new Rectangle(0, 0, 100, hItem), GraphicsUnit.Pixel);
                     finalGraph.DrawRectangle(linePen, backRect);
                     // Shrinking the width by 10 keeps the right-aligned label off the border.
                     Rectangle fr = new Rectangle(backRect.Left, backRect.Top, backRect.Width - 10, backRect.Height);
@@ -93,11 +93,11 @@ namespace basiccommands.Controls
                 // Everything is drawn off-screen first and copied in one call.
                 e.Graphics.DrawImage(finalBitmap, rt, rt, GraphicsUnit.Pixel);
                 snrGraph.Dispose();
-                snrBitamp.Dispose();
+                snrBitmap.Dispose();
                 finalGraph.Dispose();
                 finalBitmap.Dispose();
                 redGradient.Dispose();
-                greenGaradient.Dispose();
+                greenGradient.Dispose();
                 fmt.Dispose();
                 fnt.Dispose();
             }
