@@ -13,7 +13,7 @@ namespace SmsRemoteAdmin
 
         [DllImport("coredll.dll", SetLastError = true)]
         extern public static int CreateMutex(IntPtr lpMutexAttributes, bool
-        bInitiaOwner, string lpName);
+        bInitialOwner, string lpName);
 
 
         /// <summary>
@@ -25,12 +25,11 @@ namespace SmsRemoteAdmin
             // A named mutex is shared across processes, so a second launch opens the same object
             // instead of creating a new one.
             CreateMutex(IntPtr.Zero, true, "SmsRemoteControlMutex");
-            int N1 = Marshal.GetLastWin32Error();
         
         
         // Win32 reports 183 when the named mutex already existed, meaning another instance is
         // running.
-        if (N1 != ERROR_ALREADY_EXISTS)
+        if (Marshal.GetLastWin32Error() != ERROR_ALREADY_EXISTS)
         {
             //just pass your Form in the run method of Application
             Application.Run(new MainForm());

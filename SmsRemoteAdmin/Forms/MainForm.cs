@@ -296,11 +296,11 @@ namespace SmsRemoteAdmin.Forms
             this.Show();
         }
 
-        public delegate void GotFocusDelegate();
+        public delegate void HideToTrayDelegate();
         /// <summary>
         /// Hides the window and puts the icon in the tray; used for the initial hide at startup.
         /// </summary>
-        public void GotFocus2()
+        public void HideToTray()
         {
             this.Hide();
             Engine.TrayIcon.Add(Properties.Resources.tray_icon.Handle);
@@ -310,7 +310,7 @@ namespace SmsRemoteAdmin.Forms
         {
             // Hiding directly in Load would be undone when Application.Run makes the form visible.
             // Posting the call runs it after that, so the app starts in the tray.
-            this.BeginInvoke(new GotFocusDelegate(GotFocus2));
+            this.BeginInvoke(new HideToTrayDelegate(HideToTray));
         }
 
         #endregion
@@ -329,7 +329,7 @@ namespace SmsRemoteAdmin.Forms
         }
         
         /// <summary>
-        /// Same steps as GotFocus2; keep both in step with _notifyIcon_Click.
+        /// Same steps as HideToTray; keep both in step with _notifyIcon_Click.
         /// </summary>
         private void miHide_Click(object sender, EventArgs e)
         {
